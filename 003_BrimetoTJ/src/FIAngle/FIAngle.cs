@@ -1,0 +1,24 @@
+using System;
+using SNPMasterMCPP;
+using FIWrapper;
+using Brimeto.TJ.FIBaseWrapper;
+
+namespace Brimeto.TJ.FIAngle
+{
+    /// <summary>
+    /// Adds no members of its own; both constructors pass every argument unchanged to FIWrapper.
+    /// </summary>
+    public class FIAngle : FIWrapper.FIWrapper
+    {
+        public FIAngle(Byte FIID, Byte FIIDDrv) : base(FIID, FIIDDrv)
+        {
+        }
+
+        public FIAngle(Byte FIID, Byte FIIDDrv, UInt32 deviceId, OnStatusChange onStatusChange)
+            : base(FIID, FIIDDrv, deviceId, onStatusChange)
+        {
+        }
+
+     
+   }
+}
