@@ -19,7 +19,8 @@ namespace FIWrapper
         /// <summary>
         /// Values are distinct bits, so FIReg | FIInit gives 0x0003 for both states.
         /// </summary>
-        FIInit = 0x0002  // Field interface is initialized
+        FIInit = 0x0002,  // Field interface is initialized
+        READY = FIReg | FIInit  // Field interface is registered and initialized
     }
 
     //Define the events that can be registered on a FIWrapper

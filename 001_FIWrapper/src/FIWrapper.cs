@@ -380,9 +380,17 @@ namespace FIWrapper
       _PendReqList.Add(PREv);
       Monitor.Exit(_PendReqList);
 
-      // If ReqRes throws on send failure or timeout, the event entry registered above stays in the
-      // pending list, because this method does not catch the exception.
-      RespMsg = ReqRes(ReqMsg, SendTOut, RespTOut);
+      // If ReqRes throws on send failure or timeout, the event entry registered above is removed
+      // before the exception goes on, so it takes no later event.
+      try
+      {
+        RespMsg = ReqRes(ReqMsg, SendTOut, RespTOut);
+      }
+      catch
+      {
+        RemovePendReq(PREv);
+        throw;
+      }
 
       if (PREv.Wait(EventTOut) == false) // Timed out
       {
@@ -430,8 +438,16 @@ namespace FIWrapper
       Monitor.Exit(_PendReqList);
 
       // Same ordering as in ReqResEvt: the event entry is already waiting when the request goes
-      // out, and an exception here leaves it in the pending list.
-      RespMsg = ReqRes_Special(ReqMsg, SpecialRespMsg, SendTOut, RespTOut);
+      // out, and an exception here removes it from the pending list.
+      try
+      {
+        RespMsg = ReqRes_Special(ReqMsg, SpecialRespMsg, SendTOut, RespTOut);
+      }
+      catch
+      {
+        RemovePendReq(PREv);
+        throw;
+      }
 
       if (PREv.Wait(EventTOut) == false) // Timed out
       {
@@ -591,6 +607,88 @@ namespace FIWrapper
       pRegKey.Close();
     }
 
+    /// <summary>Opens the connection to the SNP master; the FIs it reports reach the wrappers from then on.</summary>
+    /// <param name="DrvType">Driver (link) to the instrument.</param>
+    /// <param name="bLogToFile">Passed to the SNP master with its log settings.</param>
+    /// <param name="LogFilter">Log filter; <see cref="ELogFilter.FIWrapper_MAIN"/> turns the FIWrapper log on.</param>
+    /// <param name="DrvParam">Parameters of the driver.</param>
+    /// <param name="LogSize">Passed to the SNP master with its log settings.</param>
+    public EErrCode Open(EDrvType DrvType, bool bLogToFile, ELogFilter LogFilter, EDrvParam DrvParam, int LogSize)
+    {
+      _DrvType = DrvType;
+      _bLogOn = ((LogFilter & ELogFilter.FIWrapper_MAIN) != 0);
+      _SNPDll = new CSNPDll();
+      _SNPDll.SNPNewFI += OnSNPNewFI;
+      _SNPDll.SNPGoneFI += OnSNPGoneFI;
+      _SNPDll.SNPDrvRegSuccess += OnSNPDrvRegSuccess;
+      _SNPDll.SNPDrvRegFailed += OnSNPDrvRegFailed;
+      _SNPDll.SNPDrvUnRegSuccess += OnSNPDrvUnRegSuccess;
+      _SNPDll.SNPGetFISuccess += OnSNPGetFISuccess;
+      _SNPDll.SNPGiveFISuccess += OnSNPGiveFISuccess;
+      _SNPDll.SNPMsgRecv += OnSNPMsgRecv;
+      _SNPDll.SNPInternalMsgRecv += OnSNPInternalMsgRecv;
+      return _SNPDll.Init(DrvType, bLogToFile, LogFilter, DrvParam, LogSize);
+    }
+
+    /// <summary>Closes the connection to the SNP master.</summary>
+    public EErrCode Close()
+    {
+      if (_SNPDll != null)
+      {
+        _SNPDll.Dispose();
+        _SNPDll = null;
+      }
+      return EErrCode.ERR_NO_ERROR;
+    }
+
+    /// <summary>Registers this wrapper at the SNP master as the driver of its FI.</summary>
+    /// <returns>ERR_NO_ERROR, ERR_REGREJECT when the SNP master refused, ERR_TIMEOUT without an answer.</returns>
+    public EErrCode RegisterAsFIDrv()
+    {
+      return WaitForDrvAnswer(PendReqEntry.EReqType.DrvReg, delegate { return _SNPDll.DrvReg(_FIDrvID, _FIID); });
+    }
+
+    /// <summary>Unregisters this wrapper as the driver of its FI.</summary>
+    public EErrCode UnregisterAsFIDrv()
+    {
+      return WaitForDrvAnswer(PendReqEntry.EReqType.DrvUnreg, delegate { return _SNPDll.DrvUnreg(_FIDrvID, _FIID); });
+    }
+
+    /// <summary>Gets the FI for this wrapper's driver.</summary>
+    /// <param name="bExclusive">Passed to the SNP master.</param>
+    public EErrCode GetFI(bool bExclusive)
+    {
+      return WaitForDrvAnswer(PendReqEntry.EReqType.GetFI, delegate { return _SNPDll.GetFI(_FIDrvID, _FIID, bExclusive); });
+    }
+
+    // Sends a driver request and waits until OnSNPDrvRegSuccess & Co. wake its pending entry
+    private static EErrCode WaitForDrvAnswer(PendReqEntry.EReqType ReqType, Func<EErrCode> Request)
+    {
+      PendReqEntry PRE = new PendReqEntry(ReqType);
+
+      Monitor.Enter(_PendReqList);
+      _PendReqList.Add(PRE);
+      Monitor.Exit(_PendReqList);
+
+      EErrCode eErr = Request();
+      if (eErr == EErrCode.ERR_NO_ERROR)
+      {
+        if (PRE.Wait(DEF_RESP_TOUT) == false)
+          eErr = EErrCode.ERR_TIMEOUT;
+        else if (PRE._Result == 0)
+          eErr = EErrCode.ERR_REGREJECT;
+      }
+      RemovePendReq(PRE);
+      return eErr;
+    }
+
+    private static void RemovePendReq(PendReqEntry PRE)
+    {
+      Monitor.Enter(_PendReqList);
+      _PendReqList.Remove(PRE);
+      Monitor.Exit(_PendReqList);
+    }
+
     // Protected methods
     protected static void RegisterDerivedFI(FIWrapper FI)
     {
@@ -617,6 +715,9 @@ namespace FIWrapper
       if (IsAlreadyAdded == 0)
       {
         _FIWrapperList.Add(FI);
+        // Before Open there is no connection: the FIs are reported to the wrapper when it opens
+        if (_SNPDll == null)
+          return;
         // Search for already registered FIs
         FIEntries = _SNPDll.GetRegisteredFIList();
         // Only the first registered FI that matches is attached, even if several instances with
@@ -822,10 +923,10 @@ namespace FIWrapper
 
       switch (FIMsg.MsgType)
       {
-        case EMessageTypes.SNP_FI_REQ: // Not valid to receive FI requests by the application.
+        case SNPFIMsg.EMsgType.REQ: // Not valid to receive FI requests by the application.
           // We are receiving a message for which we are not waiting ??
           return;
-        case EMessageTypes.SNP_FI_RESP: // Responses to requests or FIAck for delayed responses.
+        case SNPFIMsg.EMsgType.RES: // Responses to requests or FIAck for delayed responses.
           {
             byte bFIAdressee = ((SNPMsg)FIMsg).FIAddressee;
             byte bFISender = ((SNPMsg)FIMsg).FISender;
@@ -875,7 +976,7 @@ namespace FIWrapper
             }
           }
           break;
-        case EMessageTypes.SNP_FI_EVENT: // Autonomous event messages
+        case SNPFIMsg.EMsgType.EVT: // Autonomous event messages
           FoundPendReq = false;
           Monitor.Enter(_PendReqList);
           for (i = 0; i < _PendReqList.Count; i++)
@@ -934,6 +1035,9 @@ namespace FIWrapper
     {
       _RegFIEntryList.Add(Entry);
       _FIStatus |= EFIStatus.FIReg;
+      // An entry the SNP master marks valid belongs to an FI that has already reported itself initialized
+      if (Entry.bValid)
+        _FIStatus |= EFIStatus.FIInit;
       // The status passed along is copied now, so handlers see the status at the time of the
       // change even if it changes again before they run.
       ThreadPool.QueueUserWorkItem(new WaitCallback(ThreadOnStatusChanged.CallOnStatusChange), new ThreadOnStatusChanged(this, _FIStatus));
@@ -999,6 +1103,8 @@ namespace FIWrapper
     private static void WriteLog(string Text)
     {
       StreamWriter sw = null;
+      // One writer at a time: a second thread opening the file meanwhile would fail and lose its line
+      lock (_SynchObject)
       try
       {
         // The log file is opened, appended and closed on every write, relative to the current

@@ -25,7 +25,9 @@ namespace SNPMasterMCPP
         SCB_MASK_COMPORT = 0x000F,
 
         IMSERIAL_COMPORT = 0x000F,
-        IMRADIO_COMPORT = 0x000F
+        IMRADIO_COMPORT = 0x000F,
+
+        DONT_RETRY = 0x4000
     };
 
     // -----------------------------------------------------------------------------

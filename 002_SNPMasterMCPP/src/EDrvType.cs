@@ -10,6 +10,7 @@ namespace SNPMasterMCPP
         SLIP = 3,
         IMUSB = 4,
         IMSERIAL = 5,
-        IMRADIO = 6
+        IMRADIO = 6,
+        SNPDRV_FILE = 7
     }
 }

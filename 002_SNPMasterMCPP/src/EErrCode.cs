@@ -6,6 +6,7 @@ namespace SNPMasterMCPP
     {
         // Returnvalues
         ERR_SUCCESS = 0,	// Success (any message)
+        ERR_NO_ERROR = ERR_SUCCESS,
         ERR_FAILED = 1,	// General failure (any message)
         ERR_PARAM = 2,	// Wrong Parameter  (any message)
         ERR_MEMORY = 3,	// Memory failure (any message)

@@ -11,7 +11,10 @@ namespace SNPMasterMCPP
         {
             EVT = 0xC000,
             RES = 0x8000,
-            REQ = 0x4000
+            REQ = 0x4000,
+            eCONFIRMED_REQUEST = REQ,
+            FI_FUNCTION = REQ,
+            CDC_CMD = REQ
         }
 
         public byte[] Payload

@@ -14,6 +14,8 @@ namespace SNPMasterMCPP
         /// </summary>
         SNPMasterDLL_MAIN = 0x0001,
         SNPMasterDLL_INTERNAL = 0x0002,
+        SNP_LOG_ALL_REL = SNPMasterDLL_MAIN | SNPMasterDLL_INTERNAL,
+        UDS_MEMORY = 0x0004,
 
         FIWrapper_MAIN = 0x1000
     }

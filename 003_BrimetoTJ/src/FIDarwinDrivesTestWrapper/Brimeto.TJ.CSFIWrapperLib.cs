@@ -728,9 +728,9 @@ namespace Brimeto.TJ.FIDarwinDrivesTestWrapper
 
         public EV_LIGHTBARRIER_TRACE_DRIVE_ID DriveId { get { return (EV_LIGHTBARRIER_TRACE_DRIVE_ID)Payload[1]; } }
         /// <summary>
-        /// Timestamp reads four bytes starting at offset 3. Payload[2] is not read by any property.
+        /// Timestamp reads the four bytes 2 to 5, between the drive id and the barrier states.
         /// </summary>
-        public UInt32 Timestamp { get { return BinConvert.BytesToUInt32(Payload, 3); } }
+        public UInt32 Timestamp { get { return BinConvert.BytesToUInt32(Payload, 2); } }
         // Interruption state of barrier #1. True, if the light beam is blocked.
         public bool Barrier1Blocked { get { return (Payload[6] != 0); } }
         // Interruption state of barrier #2. True, if the light beam is blocked.

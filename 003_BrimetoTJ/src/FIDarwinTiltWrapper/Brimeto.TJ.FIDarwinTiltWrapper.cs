@@ -1,9 +1,6 @@
 using System.Drawing;
 using System.Runtime.InteropServices;
-using Brimeto.TJ.FIW;
-using Brimeto.TJ.FiWrapper.Resources;
 using Brimeto.TJ.ProdData;
-using TrimFi2DLL;
 
 namespace Brimeto.TJ.FIDarwinTiltWrapper {
     /// <summary>

@@ -1,7 +1,4 @@
-using Brimeto.TJ.FIW;
-using Brimeto.TJ.FiWrapper.Resources;
 using Brimeto.TJ.ProdData;
-using TrimFi2DLL;
 
 namespace Brimeto.TJ.FIDarwinUpdateWrapper {
   /// <summary>
