@@ -397,9 +397,10 @@ namespace Brimeto.TJ.FWUpdate
                                     if (findname.Ignore)
                                     {
                                         // This continue moves to the next pass of the retry loop,
-                                        // not to the next unit. The entry is not written back to
-                                        // the list on this path, so the list keeps the values set
-                                        // when the package was parsed, or by OnStatusChange.
+                                        // not to the next unit. The entry is written back first,
+                                        // so the update loop skips it whatever OnStatusChange
+                                        // marks later.
+                                        FWUpdate._FIArrayList[i] = findname;
                                         continue;
                                     }
 

@@ -18,6 +18,8 @@ namespace Brimeto.TJ.FIBaseWrapper
     /// </summary>
     public enum ENU_OPCODES : ushort
     {
+        FGetVariable = 90,
+        FStop = 91,
         FSelfTest = 92,
         FStoreVariable = 93, // answered by the event of the same number
         FSetPowerState = 94,
@@ -84,6 +86,35 @@ namespace Brimeto.TJ.FIBaseWrapper
         public static byte[] Int32ToBytes(Int32 Value)
         {
             return UInt32ToBytes((UInt32)Value);
+        }
+
+        /// <summary>
+        /// Reads "V1.2.3" as Type 'V', Major 1, Sub 2, Steps 3.
+        /// </summary>
+        public static VersionInfo String2VersInfo(string Text)
+        {
+            string[] Words = Text.Split('.');
+            VersionInfo Info;
+            Info.Type = (byte)Words[0][0];
+            Info.Major = Convert.ToByte(Words[0].Substring(1));
+            Info.Sub = Convert.ToByte(Words[1]);
+            Info.Steps = Convert.ToByte(Words[2]);
+            return Info;
+        }
+
+        public static VersionInfo Bytes2VersInfo(byte[] Bytes, int Offset)
+        {
+            VersionInfo Info;
+            Info.Type = Bytes[Offset];
+            Info.Major = Bytes[Offset + 1];
+            Info.Sub = Bytes[Offset + 2];
+            Info.Steps = Bytes[Offset + 3];
+            return Info;
+        }
+
+        public static byte[] VersInfoToBytes(VersionInfo Info)
+        {
+            return new byte[] { Info.Type, Info.Major, Info.Sub, Info.Steps };
         }
     }
 }

@@ -299,6 +299,7 @@ namespace Brimeto.TJ.FIDarwinIMWrapper {
 		ACC_SERVICE_LEVEL = 200,
 		ACC_PRODUCTION_LEVEL = 300,
 		ACC_UNLOCKED = 400,
+		Level = ACC_SERVICE_LEVEL,
 	}
 
 	public enum F_START_CORRECTION_MODE : ushort {

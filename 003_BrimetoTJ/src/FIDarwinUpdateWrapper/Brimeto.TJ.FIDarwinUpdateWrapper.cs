@@ -105,7 +105,9 @@ namespace Brimeto.TJ.FIDarwinUpdateWrapper {
     PRG_TYPE_CAMERATAB        = 0x0019,
     PRG_TYPE_BOOTLDR          = 0x0024,
     PRG_TYPE_LANG             = 0x0030,
-    PRG_TYPE_FONT             = 0x0034
+    PRG_TYPE_FONT             = 0x0034,
+    UPDATE_PRG_FIRMWARE       = PRG_TYPE_APPL,
+    UPDATE_PRG_Update_App     = PRG_TYPE_IM_APPL
   };
 
   /// <summary>
