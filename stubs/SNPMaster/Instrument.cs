@@ -27,7 +27,7 @@ public class Instrument
     public static Instrument Load(string Path)
     {
         XmlDocument doc = new XmlDocument();
-        doc.Load(Path ?? System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(Instrument).Assembly.Location), "Instrument.xml"));
+        doc.Load(Path ?? System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(typeof(Instrument).Assembly.CodeBase).LocalPath), "Instrument.xml"));
         Instrument inst = new Instrument();
         foreach (XmlElement e in doc.DocumentElement.GetElementsByTagName("Unit"))
         {
