@@ -86,8 +86,7 @@ namespace SNPMasterMCPP
 
         public List<FIEntry> _FIList = null;
         /// <summary>
-        /// Static, yet recreated in each constructor, so instances built later get a new lock
-        /// object.
+        /// Static, and made by the first constructor only, so every instance locks the same object.
         /// </summary>
         public static object _listAccessLock;
 
@@ -186,7 +185,7 @@ namespace SNPMasterMCPP
             // suggested as multiple instance of CSNPDll could
             // overwrite static field _pThis
             _pThis = this;
-            _listAccessLock = new object();
+            Interlocked.CompareExchange(ref _listAccessLock, new object(), null);
         }
 
         // This is the method which calles back from the unmanaged code
@@ -224,11 +223,11 @@ namespace SNPMasterMCPP
                         ThreadPool.QueueUserWorkItem(new WaitCallback(handleUpdateFIList), new object());
                         break;
                     }
-                // No work here; a gone device is detected by the full list rebuild triggered on
-                // new devices.
+                // A gone device is found by the same complete list update as a new one.
                 case (UInt32)SNPMasterMCPP.ENotification.ON_SNPFI_GONE:
                     {
                         // New and gone FI are handled through one complete list update..
+                        ThreadPool.QueueUserWorkItem(new WaitCallback(handleUpdateFIList), new object());
                         break;
                     }
                 case (UInt32)SNPMasterMCPP.ENotification.ON_SNPDRV_REGSUCCESS:

@@ -108,13 +108,12 @@ public class Instrument
         SNPMaster.Notify(SNPMaster.ON_SNPFI_NEW);
     }
 
-    /// <summary>Gone FIs are notified, and a list update is asked for, which finds them gone.</summary>
+    /// <summary>Gone FIs leave the list and are notified.</summary>
     private void Unregister(Predicate<Fi> Which)
     {
         lock (_Fis)
             _Fis.RemoveAll(Which);
         SNPMaster.Notify(SNPMaster.ON_SNPFI_GONE);
-        SNPMaster.Notify(SNPMaster.ON_SNPFI_NEW);
     }
 }
 
