@@ -81,8 +81,8 @@ namespace FIWrapper
     /// </summary>
     public static void DestroyAllWrapper()
     {
-      // The lists are replaced with fresh instances after clearing, so threads still holding the
-      // old pending list lock do not share it with new callers.
+      // The wrapper list is replaced with a fresh instance after clearing; the pending list is
+      // cleared under its own lock and kept, as other threads lock and release that object.
       if (_FIWrapperList != null)
       {
         _FIWrapperList.Clear();
@@ -90,8 +90,9 @@ namespace FIWrapper
       }
       if (_PendReqList != null)
       {
+        Monitor.Enter(_PendReqList);
         _PendReqList.Clear();
-        _PendReqList = new ArrayList();
+        Monitor.Exit(_PendReqList);
       }
     }
 
@@ -546,7 +547,14 @@ namespace FIWrapper
         // The stored value must be a DWORD; it is unboxed as int and then reinterpreted as uint,
         // so a negative registry value such as -1 comes back as 4294967295. A missing value
         // throws.
-        nChannel = (uint)(int)pRegKey.GetValue("HopPattern");
+        try
+        {
+          nChannel = (uint)(int)pRegKey.GetValue("HopPattern");
+        }
+        finally
+        {
+          pRegKey.Close();
+        }
       }
       else
       {
@@ -570,7 +578,14 @@ namespace FIWrapper
       {
         // Same conversion as the channel: DWORD read as int, reinterpreted as uint; a missing
         // "Key" value throws.
-        nNetworkID = (uint)(int)pRegKey.GetValue("Key");
+        try
+        {
+          nNetworkID = (uint)(int)pRegKey.GetValue("Key");
+        }
+        finally
+        {
+          pRegKey.Close();
+        }
       }
       else
       {
