@@ -148,6 +148,14 @@ namespace Brimeto.Tests
             Assert.Equal(File.ReadAllBytes("package/drives_application.img"), drives.Images[1]);
             Assert.Single(lines, l => l.StartsWith("INFO: Update Drives ... running"));
             Assert.Equal("UPDATE_SUCCESSFULL: !!! Update Successful !!!", lines.Last());
+
+            // A later round asks for a program type the package lacks for this hardware: reported, and no image sent for it
+            Instrument inst = NewInstrument("V1.0.0", out im, out drives);
+            drives.Programs = new ushort[] { 1, 3 };
+            lines = Run(CopySample(SampleUnits("Drives").Replace("Final=\"1\"", "Final=\"0\"")), inst, u => u.SuppressRestart = true);
+            Assert.False(drives.Images.ContainsKey(3));
+            Assert.Contains(lines, l => l.StartsWith("ERROR: Couldn't find file") && l.EndsWith("ProgType PRG_TYPE_COMM"));
+            Assert.Equal("UPDATE_FAILED: !!! Update FAILED !!!", lines.Last());
         }
 
         [Fact]

@@ -418,6 +418,10 @@ namespace Brimeto.TJ.FWUpdate
                                     }
                                     Thread.Sleep(SleepDelay);
 
+                                    // A unit counted on an earlier pass is counted anew on this one.
+                                    if (registered2 && (findname.UpdateRequired || ForceAllUpdates))
+                                        _UpdateRequiredCount--;
+
                                     // All four version fields must match exactly for a unit to
                                     // count as current. If the app version read failed,
                                     // FIAppVersion keeps its default, which normally differs from
@@ -659,6 +663,7 @@ namespace Brimeto.TJ.FWUpdate
                                             //-----------------------------------------------------
                                             //Select the file
                                             //-----------------------------------------------------
+                                            FileName = "";
                                             foreach (XmlNode fileinfo in root.ChildNodes)
                                             {
                                                 if (fileinfo.Name == "Unit")
@@ -949,6 +954,7 @@ namespace Brimeto.TJ.FWUpdate
                                                 }
 
                                             } while ((bytesRead != 0) && (FinalSector != 1));
+                                            fs.Close();
 
                                             // --------------------------------------------------------------
                                             // Event will loose for FIs using a flashloader,hence do nothing 
